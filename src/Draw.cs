@@ -574,7 +574,7 @@ namespace SatelliteOrbit {
 			sfdSaveImage.ShowDialog();
 
 			if (sfdSaveImage.FileName.Length > 0) {
-				imageBox.Save(sfdSaveImage.FileName);
+				imageBox.Save(sfdSaveImage.FileName, ImageFormat.Bmp);
 			} 
 		}
         
