@@ -111,12 +111,13 @@ namespace SatelliteOrbit {
 			foreach (char c in "0123456789.+-=ETXYZ") {
 				Bitmap image = blank(20, 20);
 				draw.drawString(5, 15, c.ToString(), 0, Color.Red, ref image);
-				int n = countSet(image);
+				int all = countSet(image);
+				int inside = 0;
 				for (int x = 5; x <= 9; ++x) for (int y = 7; y <= 15; ++y) {
-					if (isSet(image, x, y)) --n;
+					if (isSet(image, x, y)) ++inside;
 				}
-				Assert.True(countSet(image) > 0, "nothing drawn for " + c);
-				Assert.True(n == 0, c + " drawn outside its cell");
+				Assert.True(all > 0, "nothing drawn for " + c);
+				Assert.True(all == inside, c + " drawn outside its cell");
 			}
 		}
 
